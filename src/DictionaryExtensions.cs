@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace PELTANIX.Common.Extensions
+{
+    /// <summary>
+    /// Class of Dictionary extensions
+    /// </summary>
+    public static class DictionaryExtensions
+    {
+        /// <summary>
+        /// Convert a Dictionary<string, object> To object
+        /// </summary>
+        /// <typeparam name="T">Object Type</typeparam>
+        /// <param name="data">Target Data</param>
+        /// <returns>Converted object data</returns>
+        public static T ConvertToObject<T>(Dictionary<string, object> data)
+        {
+            PropertyInfo[] prop = null;
+
+            var result = Activator.CreateInstance<T>();
+
+            if (data.Any())
+            {
+                if (result != null)
+                    prop = typeof(T).GetProperties();
+
+                foreach (PropertyInfo pi in prop)
+                {
+
+                    if (IsCoreSystemType(pi.PropertyType))
+                    {
+                        var pair = data.Select(x => x).Where(x => x.Key.ToUpper() == pi.Name.ToUpper()).FirstOrDefault();
+                        // Because of the equality check against an empty pair, a matching key
+                        // whose value is null is treated as "not found" and skipped.
+                        if (!pair.Equals(default(KeyValuePair<string, object>)))
+                        {
+                            SetPrimitiveTypePropertValue(pi, result, pair.Value);
+                        }
+                    }
+                }
+            }
+            return result;
+        }
+
+        internal static bool IsCoreSystemType(Type type)
+        {
+            return (type == typeof(string) ||
+                    type == typeof(short) || type == typeof(short?) ||
+                    type == typeof(int) || type == typeof(int?) ||
+                    type == typeof(long) || type == typeof(long?) ||
+                    type == typeof(decimal) || type == typeof(decimal?) ||
+                    type == typeof(double) || type == typeof(double?) ||
+                    type == typeof(DateTime) || type == typeof(DateTime?) ||
+                    type == typeof(Guid) || type == typeof(Guid?) ||
+                    type == typeof(bool) || type == typeof(bool?) ||
+                    type.IsEnum);
+
+        }
+
+        internal static void SetPrimitiveTypePropertValue(PropertyInfo pi, object instance, object value)
+        {
+            try
+            {
+
+                if (pi.PropertyType == typeof(bool))
+                {
+                    var data = value.ToString();
+                    // "true,false" is accepted as true, in addition to "1" and "True".
+                    pi.SetValue(instance, (data == "1" || data == "True" || data.ToLower() == "true,false"), null);
+                }
+                else if (pi.PropertyType == typeof(Guid))
+                {
+                    pi.SetValue(instance, Guid.Parse(value.ToString()), null);
+                }
+                else if (pi.PropertyType.IsEnum)
+                {
+                    // Enum values go through Convert.ToInt32, so numeric strings such as "2" work,
+                    // but enum names do not. Nullable enums are not IsEnum and fall through to
+                    // ChangeTypeTo.
+                    var data = Enum.ToObject(pi.PropertyType, Convert.ToInt32(value));
+                    pi.SetValue(instance, data, null);
+                }
+                else if (value != null)
+                {
+                    pi.SetValue(instance, ChangeTypeTo(value, pi.PropertyType), null);
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        public static object ChangeTypeTo(object value, Type conversionType)
+        {
+            if (conversionType == null)
+            {
+                throw new ArgumentNullException("conversionType");
+            }
+            if (conversionType.IsGenericType &&
+                conversionType.GetGenericTypeDefinition().Equals(typeof(Nullable<>)))
+            {
+                if (value == null)
+                {
+                    return null;
+                }
+
+                var nullableConverter = new System.ComponentModel.NullableConverter(conversionType);
+                conversionType = nullableConverter.UnderlyingType;
+            }
+            else
+            {
+                if (conversionType == typeof(Guid))
+                {
+                    return new Guid(value.ToString());
+                }
+                if (conversionType == typeof(Int64) && value.GetType() == typeof(Int32))
+                {
+                    throw new InvalidOperationException("Can't convert an Int64 (long) to Int32(int). If you're using SQLite - this is probably due to your PK being an INTEGER, which is 64bit. You'll need to set your key to long.");
+                }
+            }
+
+            return Convert.ChangeType(value, conversionType);
+        }
+    }
+}
