@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 
 namespace PELTANIX.Common.Extensions
 {
@@ -93,6 +94,34 @@ namespace PELTANIX.Common.Extensions
         public static float ToFloat(this string @string)
         {
             return Single.Parse(@string);
+        }
+
+        /// <summary>
+        /// Check if the string is null or empty
+        /// </summary>
+        /// <param name="string">The string.</param>
+        /// <returns>true or false</returns>
+        public static bool IsEmpty(this string @string)
+        {
+            return String.IsNullOrEmpty(@string);
+        }
+
+        /// <summary>
+        /// Convert the string to T (numbers, bool, enums, Guid, DateTime and their Nullable forms)
+        /// </summary>
+        /// <param name="string">The string.</param>
+        /// <param name="defaultValue">Return Value If the string does not convert to T</param>
+        /// <returns>Converted value</returns>
+        public static T ConvertTo<T>(this string @string, T defaultValue)
+        {
+            try
+            {
+                return (T)TypeDescriptor.GetConverter(typeof(T)).ConvertFromInvariantString(@string);
+            }
+            catch
+            {
+                return defaultValue;
+            }
         }
     }
 }
