@@ -295,7 +295,7 @@ namespace PELTANIX.Common.Extensions
                     type == typeof(DateTime) || type == typeof(DateTime?) ||
                     type == typeof(Guid) || type == typeof(Guid?) ||
                     type == typeof(bool) || type == typeof(bool?) ||
-                    type.IsEnum);
+                    type.IsEnum || IsNullableEnum(type));
 
         }
 
