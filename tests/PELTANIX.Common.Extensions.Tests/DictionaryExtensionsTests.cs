@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+using Xunit;
+
+namespace PELTANIX.Common.Extensions.Tests
+{
+    public class DictionaryExtensionsTests
+    {
+        [Fact]
+        public void ConvertToObjectMatchesKeysIgnoringCase()
+        {
+            var key = Guid.NewGuid();
+            var data = new Dictionary<string, object>
+            {
+                { "id", 7 }, { "NAME", "x" }, { "paid", "true,false" }, { "key", key.ToString() },
+                { "colour", "2" }, { "shade", 1 }, { "unknown", 1 }
+            };
+
+            var order = DictionaryExtensions.ConvertToObject<DataTableExtensionsTests.Order>(data);
+
+            Assert.Equal(7, order.Id);
+            Assert.Equal("x", order.Name);
+            Assert.True(order.Paid);
+            Assert.Equal(key, order.Key);
+            Assert.Equal(DataTableExtensionsTests.Colour.Blue, order.Colour);
+            Assert.Null(order.Shade);
+        }
+
+        [Fact]
+        public void ChangeTypeToConvertsAndRefusesInt32ToInt64()
+        {
+            Assert.Equal(5, DictionaryExtensions.ChangeTypeTo("5", typeof(int?)));
+            Assert.Null(DictionaryExtensions.ChangeTypeTo(null, typeof(int?)));
+            Assert.Throws<InvalidOperationException>(() => DictionaryExtensions.ChangeTypeTo(5, typeof(long)));
+            Assert.Throws<ArgumentNullException>(() => DictionaryExtensions.ChangeTypeTo(5, null));
+        }
+    }
+}
