@@ -301,7 +301,7 @@ namespace PELTANIX.Common.Extensions
 
         /// <summary>
         /// Any exception is swallowed, so a failed conversion leaves the property unchanged. Plain
-        /// bool is true only for the text "1" or "True"; "true" or "yes" give false.
+        /// bool is true only for the text "1" or "true" in any case; "yes" gives false.
         /// </summary>
         internal static void SetPrimitiveTypePropertValue(PropertyInfo pi, object instance, object value)
         {
@@ -311,7 +311,7 @@ namespace PELTANIX.Common.Extensions
                 if (pi.PropertyType == typeof(bool))
                 {
                     var data = value.ToString();
-                    pi.SetValue(instance, (data == "1" || data == "True"), null);
+                    pi.SetValue(instance, (data == "1" || data.ToLower() == "true"), null);
                 }
                 else if (pi.PropertyType == typeof(Guid))
                 {
@@ -380,10 +380,10 @@ namespace PELTANIX.Common.Extensions
                 {
                     return new Guid(value.ToString());
                 }
-                // An Int32 value headed for an Int64 target throws here instead of widening.
+                // An Int32 value headed for an Int64 target is widened.
                 if (conversionType == typeof(Int64) && value.GetType() == typeof(Int32))
                 {
-                    throw new InvalidOperationException("Can't convert an Int64 (long) to Int32(int). If you're using SQLite - this is probably due to your PK being an INTEGER, which is 64bit. You'll need to set your key to long.");
+                    return Convert.ToInt64(value);
                 }
             }
 

@@ -68,8 +68,8 @@ namespace PELTANIX.Common.Extensions
                 if (pi.PropertyType == typeof(bool))
                 {
                     var data = value.ToString();
-                    // "true,false" is accepted as true, in addition to "1" and "True".
-                    pi.SetValue(instance, (data == "1" || data == "True" || data.ToLower() == "true,false"), null);
+                    // "true,false" is accepted as true, in addition to "1" and "true" in any case.
+                    pi.SetValue(instance, (data == "1" || data.ToLower() == "true" || data.ToLower() == "true,false"), null);
                 }
                 else if (pi.PropertyType == typeof(Guid))
                 {
@@ -118,7 +118,7 @@ namespace PELTANIX.Common.Extensions
                 }
                 if (conversionType == typeof(Int64) && value.GetType() == typeof(Int32))
                 {
-                    throw new InvalidOperationException("Can't convert an Int64 (long) to Int32(int). If you're using SQLite - this is probably due to your PK being an INTEGER, which is 64bit. You'll need to set your key to long.");
+                    return Convert.ToInt64(value);
                 }
             }
 

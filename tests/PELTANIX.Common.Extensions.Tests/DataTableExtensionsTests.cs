@@ -85,7 +85,7 @@ namespace PELTANIX.Common.Extensions.Tests
         public void ConvertToObjectMapsTheFirstRow()
         {
             var key = Guid.NewGuid();
-            var order = OneRow("Id", 7, "Name", "x", "Paid", "1", "Key", key.ToString(), "Colour", 2, "Shade", 1).ConvertToObject<Order>();
+            var order = OneRow("Id", 7, "Name", "x", "Paid", "true", "Key", key.ToString(), "Colour", 2, "Shade", 1, "Total", 5).ConvertToObject<Order>();
 
             Assert.Equal(7, order.Id);
             Assert.Equal("x", order.Name);
@@ -93,6 +93,7 @@ namespace PELTANIX.Common.Extensions.Tests
             Assert.Equal(key, order.Key);
             Assert.Equal(Colour.Blue, order.Colour);
             Assert.Equal(Colour.Green, order.Shade);
+            Assert.Equal(5L, order.Total);
         }
 
         [Fact]
@@ -101,10 +102,9 @@ namespace PELTANIX.Common.Extensions.Tests
             Assert.Null(((DataTable)null).ConvertToObject<Order>());
             Assert.Equal(0, OneRow("Id", 7).Clone().ConvertToObject<Order>().Id);
 
-            var order = OneRow("Paid", "true", "Shade", "Green", "Total", 5, "Id", "x").ConvertToObject<Order>();
+            var order = OneRow("Paid", "yes", "Shade", "Green", "Id", "x").ConvertToObject<Order>();
             Assert.False(order.Paid);
             Assert.Null(order.Shade);
-            Assert.Equal(0L, order.Total);
             Assert.Equal(0, order.Id);
         }
 
@@ -133,9 +133,9 @@ namespace PELTANIX.Common.Extensions.Tests
         }
 
         [Fact]
-        public void ChangeTypeToRefusesInt32ToInt64AndANullType()
+        public void ChangeTypeToWidensInt32ToInt64AndRefusesANullType()
         {
-            Assert.Throws<InvalidOperationException>(() => 5.ChangeTypeTo(typeof(long)));
+            Assert.Equal(5L, 5.ChangeTypeTo(typeof(long)));
             Assert.Throws<ArgumentNullException>(() => 5.ChangeTypeTo(null));
         }
     }

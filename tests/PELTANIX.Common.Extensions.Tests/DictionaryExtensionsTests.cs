@@ -12,8 +12,8 @@ namespace PELTANIX.Common.Extensions.Tests
             var key = Guid.NewGuid();
             var data = new Dictionary<string, object>
             {
-                { "id", 7 }, { "NAME", "x" }, { "paid", "true,false" }, { "key", key.ToString() },
-                { "colour", "2" }, { "shade", 1 }, { "unknown", 1 }
+                { "id", 7 }, { "NAME", "x" }, { "paid", "true" }, { "key", key.ToString() },
+                { "colour", "2" }, { "shade", 1 }, { "total", 5 }, { "unknown", 1 }
             };
 
             var order = DictionaryExtensions.ConvertToObject<DataTableExtensionsTests.Order>(data);
@@ -24,14 +24,15 @@ namespace PELTANIX.Common.Extensions.Tests
             Assert.Equal(key, order.Key);
             Assert.Equal(DataTableExtensionsTests.Colour.Blue, order.Colour);
             Assert.Null(order.Shade);
+            Assert.Equal(5L, order.Total);
         }
 
         [Fact]
-        public void ChangeTypeToConvertsAndRefusesInt32ToInt64()
+        public void ChangeTypeToConvertsAndWidensInt32ToInt64()
         {
             Assert.Equal(5, DictionaryExtensions.ChangeTypeTo("5", typeof(int?)));
             Assert.Null(DictionaryExtensions.ChangeTypeTo(null, typeof(int?)));
-            Assert.Throws<InvalidOperationException>(() => DictionaryExtensions.ChangeTypeTo(5, typeof(long)));
+            Assert.Equal(5L, DictionaryExtensions.ChangeTypeTo(5, typeof(long)));
             Assert.Throws<ArgumentNullException>(() => DictionaryExtensions.ChangeTypeTo(5, null));
         }
     }
