@@ -33,7 +33,10 @@ namespace PELTANIX.Common.Extensions
                 }
                 else
                 {
-                    schemas.Add(String.Empty, XmlReader.Create(getSchemas));
+                    using (var reader = XmlReader.Create(getSchemas))
+                    {
+                        schemas.Add(String.Empty, reader);
+                    }
                 }
             }
 
@@ -60,9 +63,9 @@ namespace PELTANIX.Common.Extensions
         {
             var errors = false;
 
-            // Validate works on an XDocument, so a detached element is first reparsed into a new
-            // document.
-            var doc = xEl.Document ?? XDocument.Parse(xEl.ToString());
+            // Validate works on an XDocument, so the element is first reparsed into a new
+            // document of its own; the rest of an owning document is not validated.
+            var doc = XDocument.Parse(xEl.ToString());
 
             // Passing a handler stops Validate from throwing. Warnings as well as errors mark the
             // element invalid.

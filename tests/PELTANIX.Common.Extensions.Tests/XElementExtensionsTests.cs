@@ -23,6 +23,7 @@ namespace PELTANIX.Common.Extensions.Tests
             {
                 Assert.True(good.IsValid(Schema));
                 Assert.False(bad.IsValid(Schema));
+                Assert.True(XDocument.Parse("<list><item id='3'/></list>").Root.Element("item").IsValid(Schema));
                 Assert.True(good.IsValid(path));
                 Assert.False(XElement.Parse("<other/>").IsValid(path));
                 Assert.False(bad.IsValid(XmlReader.Create(new StringReader(Schema))));
