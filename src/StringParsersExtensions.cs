@@ -31,7 +31,7 @@ namespace PELTANIX.Common.Extensions
             if (@string[position] < '0' || @string[position] > '9')
                 throw new FormatException();
 
-            int mainValue = 0;
+            long mainValue = 0;
 
             for (; position < @string.Length; position++)
             {
@@ -40,25 +40,27 @@ namespace PELTANIX.Common.Extensions
                 // Parsing stops at the first non-digit, so "12abc" gives 12 and "-42.9" gives -42.
                 if (poschar < '0' || poschar > '9') break;
 
-                mainValue = (mainValue * 10) + (poschar - '0');
+                // A value beyond the range of int throws OverflowException.
+                mainValue = checked((mainValue * 10) + (poschar - '0'));
             }
 
             if (!isNegative)
-                return mainValue;
+                return checked((int)mainValue);
             else
-                return (-1) * mainValue;
+                return checked((int)((-1) * mainValue));
         }
 
         public static bool TryExtractInt(this string @string, out int value)
         {
-            // Only FormatException becomes false; any other exception still propagates.
+            // Only FormatException and OverflowException become false; any other exception
+            // still propagates.
             try
             {
                 value = @string.ExtractInt();
 
                 return true;
             }
-            catch (FormatException)
+            catch (Exception e) when (e is FormatException || e is OverflowException)
             {
                 value = 0;
                 return false;

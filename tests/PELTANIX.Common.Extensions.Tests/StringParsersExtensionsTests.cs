@@ -32,6 +32,9 @@ namespace PELTANIX.Common.Extensions.Tests
             Assert.False("-".TryExtractInt(out value));
             Assert.Equal(0, value);
             Assert.Throws<FormatException>(() => "2".ToBoolean());
+            Assert.Throws<OverflowException>(() => "99999999999".ExtractInt());
+            Assert.False("99999999999".TryExtractInt(out value));
+            Assert.Equal(int.MinValue, "-2147483648".ExtractInt());
         }
     }
 }
