@@ -380,11 +380,6 @@ namespace PELTANIX.Common.Extensions
                 {
                     return new Guid(value.ToString());
                 }
-                // An Int32 value headed for an Int64 target is widened.
-                if (conversionType == typeof(Int64) && value.GetType() == typeof(Int32))
-                {
-                    return Convert.ToInt64(value);
-                }
             }
 
             return Convert.ChangeType(value, conversionType);

@@ -116,10 +116,6 @@ namespace PELTANIX.Common.Extensions
                 {
                     return new Guid(value.ToString());
                 }
-                if (conversionType == typeof(Int64) && value.GetType() == typeof(Int32))
-                {
-                    return Convert.ToInt64(value);
-                }
             }
 
             return Convert.ChangeType(value, conversionType);
