@@ -57,16 +57,16 @@ namespace PELTANIX.Common.Extensions
             {
                 dtReturn.Columns.Add(tColumn.ColumnName, tColumn.DataType);
             }
-            Object widgetValue = null;
+            Object lastValue = null;
             // Rows are sorted by the target column, so duplicates sit next to each other and only
             // the first row of each run is kept. For A, A, B the first A and the B remain.
             foreach (DataRow tRow in dtFilteredTable.Select(string.Empty, strTargetCol))
             {
                 // A null marker means "no row kept yet", so the first row is always added. A
                 // DBNull target value is not null, so it is compared like any other value.
-                if (widgetValue == null || !widgetValue.CompareValues(tRow[strTargetCol], isTargetColCaseSensitive))
+                if (lastValue == null || !lastValue.CompareValues(tRow[strTargetCol], isTargetColCaseSensitive))
                 {
-                    widgetValue = tRow[strTargetCol];
+                    lastValue = tRow[strTargetCol];
                     dtReturn.Rows.Add(tRow.ItemArray);
                 }
             }
@@ -116,12 +116,12 @@ namespace PELTANIX.Common.Extensions
                 dtReturn.Columns.Add(dtSource.Columns[targetCol].ColumnName, dtSource.Columns[targetCol].DataType);
             }
 
-            Object widgetValue = null;
+            Object lastValue = null;
             foreach (DataRow tRow in dtFilteredTable.Select(string.Empty, targetCol))
             {
-                if (widgetValue == null || !widgetValue.CompareValues(tRow[targetCol], isTargetColCaseSensitive))
+                if (lastValue == null || !lastValue.CompareValues(tRow[targetCol], isTargetColCaseSensitive))
                 {
-                    widgetValue = tRow[targetCol];
+                    lastValue = tRow[targetCol];
                     if (allCols)
                     {
                         dtReturn.Rows.Add(tRow.ItemArray);

@@ -23,17 +23,17 @@ namespace PELTANIX.Common.Extensions
         {
             var schemas = new XmlSchemaSet();
 
-            foreach (var getSchemas in schemaPath)
+            foreach (var schemaSource in schemaPath)
             {
                 // Any value containing "<" is treated as inline XSD text; otherwise it is opened
                 // as a path or URI.
-                if (getSchemas.Contains("<"))
+                if (schemaSource.Contains("<"))
                 {
-                    schemas.Add(String.Empty, XElement.Parse(getSchemas).CreateReader());
+                    schemas.Add(String.Empty, XElement.Parse(schemaSource).CreateReader());
                 }
                 else
                 {
-                    using (var reader = XmlReader.Create(getSchemas))
+                    using (var reader = XmlReader.Create(schemaSource))
                     {
                         schemas.Add(String.Empty, reader);
                     }
@@ -181,8 +181,8 @@ namespace PELTANIX.Common.Extensions
                 element.Attributes(),
                 element.Nodes().Select(n =>
                                            {
-                                               var element1 = n as XElement;
-                                               return element1 != null ? Clone(element1) : n;
+                                               var childElement = n as XElement;
+                                               return childElement != null ? Clone(childElement) : n;
                                            }));
         }
 

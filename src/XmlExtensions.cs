@@ -45,11 +45,11 @@ namespace PELTANIX.Common.Extensions
             // Same document lookup as CreateChildNode; the section is appended as the last child.
             var document = parentNode is XmlDocument ? (XmlDocument)parentNode : parentNode.OwnerDocument;
             
-            XmlCDataSection cdaraSectionNode = document.CreateCDataSection(data);
+            XmlCDataSection cdataSectionNode = document.CreateCDataSection(data);
 
-            parentNode.AppendChild(cdaraSectionNode);
+            parentNode.AppendChild(cdataSectionNode);
 
-            return cdaraSectionNode;
+            return cdataSectionNode;
         }
 
         public static string GetCDataSection(this XmlNode parentNode)
@@ -75,10 +75,10 @@ namespace PELTANIX.Common.Extensions
         public static string GetAttribute(this XmlNode node, string attributeName, string defaultValue)
         {
 
-            var xnode = node.Attributes[attributeName];
+            var attribute = node.Attributes[attributeName];
             
             // Returns InnerText, so entity references come back unescaped.
-            return xnode != null ? xnode.InnerText : defaultValue;
+            return attribute != null ? attribute.InnerText : defaultValue;
         }
 
         public static T GetAttribute<T>(this XmlNode node, string attributeName)
@@ -90,12 +90,12 @@ namespace PELTANIX.Common.Extensions
         {
             // A missing attribute yields null here, and defaultValue is then returned without
             // conversion.
-            var xnode = GetAttribute(node, attributeName);
+            var value = GetAttribute(node, attributeName);
 
-            if (xnode.IsEmpty())
+            if (value.IsEmpty())
                 return defaultValue;
 
-            return xnode.ConvertTo(defaultValue);
+            return value.ConvertTo(defaultValue);
         }
 
         public static void SetAttribute(this XmlNode node, string name, object value)
