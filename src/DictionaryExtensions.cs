@@ -32,7 +32,7 @@ namespace PELTANIX.Common.Extensions
 
                     if (IsCoreSystemType(pi.PropertyType))
                     {
-                        var pair = data.Select(x => x).Where(x => x.Key.ToUpper() == pi.Name.ToUpper()).FirstOrDefault();
+                        var pair = data.Where(x => x.Key.ToUpper() == pi.Name.ToUpper()).FirstOrDefault();
                         // Because of the equality check against an empty pair, a matching key
                         // whose value is null is treated as "not found" and skipped.
                         if (!pair.Equals(default(KeyValuePair<string, object>)))

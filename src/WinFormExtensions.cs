@@ -30,7 +30,7 @@ namespace PELTANIX.Common.Extensions
             {
                 if (control.Name == controlName)
                 {
-                    foundControl = (Control) control;
+                    foundControl = control;
                 }
                 else if (control.HasChildren)
                 {
@@ -61,7 +61,7 @@ namespace PELTANIX.Common.Extensions
                     control.Tag.ToString().Length > 0 &&
                     control.Tag.ToString() == tagName)
                 {
-                    foundControl = (Control) control;
+                    foundControl = control;
                 }
                 else if (control.HasChildren)
                 {
