@@ -188,12 +188,10 @@ namespace PELTANIX.Common.Extensions
                 {
                     if (IsCoreSystemType(pi.PropertyType) && dtData.Columns.Contains(pi.Name))
                     {
-                        var colName = pi.Name;
-
                         object value;
                         try
                         {
-                            value = dtData.Rows[0][colName];
+                            value = dtData.Rows[0][pi.Name];
                         }
                         catch
                         {
@@ -235,12 +233,10 @@ namespace PELTANIX.Common.Extensions
                 {
                     if (IsCoreSystemType(pi.PropertyType) && dtData.Columns.Contains(pi.Name))
                     {
-                        var colName = pi.Name;
-
                         object value;
                         try
                         {
-                            value = dtData.Rows[0][colName];
+                            value = dtData.Rows[0][pi.Name];
                         }
                         catch
                         {
@@ -349,8 +345,7 @@ namespace PELTANIX.Common.Extensions
 
         public static object ChangeTypeTo<T>(this object value)
         {
-            var t = typeof(T);
-            return value.ChangeTypeTo(t);
+            return value.ChangeTypeTo(typeof(T));
         }
 
         /// <summary>

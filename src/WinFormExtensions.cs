@@ -6,16 +6,12 @@ namespace PELTANIX.Common.Extensions
     {
         public static Control GetControlByName(this Control control, string controlName)
         {
-            var foundControl = GetControlByName(control.Controls, controlName);
-
-            return foundControl;
+            return GetControlByName(control.Controls, controlName);
         }
         
         public static Control GetControlByTag(this Control control, string tagName)
         {
-            var foundControl = GetControlByTag(control.Controls, tagName);
-
-            return foundControl;
+            return GetControlByTag(control.Controls, tagName);
         }
 
         /// <summary>

@@ -40,9 +40,7 @@ namespace PELTANIX.Common.Extensions
                 }
             }
 
-            var retVal = CompareToSchemas(xEl, schemas);
-
-            return retVal;
+            return CompareToSchemas(xEl, schemas);
         }
 
         public static bool IsValid(this XElement xEl, params XmlReader[] schemaReader)
@@ -54,9 +52,7 @@ namespace PELTANIX.Common.Extensions
                 schemas.Add(String.Empty, reader);
             }
 
-            var retVal = CompareToSchemas(xEl, schemas);
-
-            return retVal;
+            return CompareToSchemas(xEl, schemas);
         }
 
         private static bool CompareToSchemas(XElement xEl, XmlSchemaSet schemas)
